@@ -38,6 +38,7 @@ public class GameManager : MonoBehaviour {
 	void Start () 
 	{
 		LOOSE = false;
+		secondChanceTimer = 3f;
 		STATE = State.Starting;
 		Init();
         CheckBonuses();
