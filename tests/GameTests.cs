@@ -26,6 +26,16 @@ public class GameTests
 		return output.Split("\n> ");
 	}
 
+	/// <summary>
+	/// The slot screen shows the money beside the coin and each slot's bonus.
+	/// </summary>
+	static void AssertSlots(string screen, int money, int bonus1, int bonus2)
+	{
+		Assert.Contains("label \"" + money + "\" [1344,54,0,0]", screen);
+		Assert.Contains("button bonus" + bonus1 + " [468,216,216,216]", screen);
+		Assert.Contains("button bonus" + bonus2 + " [1236,216,216,216]", screen);
+	}
+
 	static int Count(string text, string part)
 	{
 		return Regex.Matches(text, Regex.Escape(part)).Count;
@@ -68,9 +78,7 @@ public class GameTests
 	{
 		string[] screens = Screens(Launch.Play(ToSlots + Back + ToSlots + ToGame, 300, 2));
 		Assert.Contains("texture coin", screens[2]);
-		Assert.Contains("label \"300\"", screens[2]);
-		Assert.Contains("button bonus2 [468,216,216,216]", screens[2]);
-		Assert.Contains("button bonus0 [1236,216,216,216]", screens[2]);
+		AssertSlots(screens[2], 300, 2, 0);
 		Assert.Contains("\"EXIT\"", screens[4]);
 		Assert.DoesNotContain("SELECT BONUSES:", screens[4]);
 		Assert.Contains("Welcome Back!", screens[8]);
@@ -86,9 +94,7 @@ public class GameTests
 			Assert.Contains(item, shop);
 		}
 		Assert.Contains("button bonus5 [192,540,108,108]", shop);
-		Assert.Contains("label \"250\" [1344,54,0,0]", screens[6]);
-		Assert.Contains("button bonus3 [468,216,216,216]", screens[6]);
-		Assert.Contains("button bonus0 [1236,216,216,216]", screens[6]);
+		AssertSlots(screens[6], 250, 3, 0);
 		Assert.Contains("SELECT BONUSES:", screens[10]);
 	}
 
@@ -102,9 +108,7 @@ public class GameTests
 			Assert.Contains("label \"750\" [1344,54,0,0]", refused);
 			Assert.Contains("Adds 3 seconds", refused);
 		}
-		Assert.Contains("label \"500\" [1344,54,0,0]", screens[10]);
-		Assert.Contains("button bonus3 [468,216,216,216]", screens[10]);
-		Assert.Contains("button bonus1 [1236,216,216,216]", screens[10]);
+		AssertSlots(screens[10], 500, 3, 1);
 	}
 
 	[Fact]
@@ -138,8 +142,7 @@ public class GameTests
 	{
 		string[] screens = Screens(Launch.Play(ToSlots + ToGame + Ok + Hold + "key Escape\n" + ToSlots, 0, 1, 2));
 		Assert.Contains("label \"00:08:0", screens[7]);
-		Assert.Contains("button bonus0 [468,216,216,216]", screens[10]);
-		Assert.Contains("button bonus0 [1236,216,216,216]", screens[10]);
+		AssertSlots(screens[10], 0, 0, 0);
 		screens = Screens(Launch.Play(ToSlots + ToGame + Ok + Hold + "wait 5.5\nwait 2\n", 0, 3, 4));
 		Assert.Contains("label \"00:07:0", screens[7]);
 		Assert.Equal(1, Count(screens[8], "ball(Clone)"));
