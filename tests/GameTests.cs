@@ -160,6 +160,8 @@ public class GameTests
 		Assert.Contains("label \"TIME: \\n00:05:", screens[12]);
 		string cutShort = Launch.Play(ToSlots + ToGame + Ok + "down 960 540\nwait 1\nkey Escape\n" + ToSlots + ToGame + Ok + Hold + "move 50 150\n", 0, 0, 5);
 		Assert.Contains("label \"TIME: ", Launch.Last(cutShort));
+		string usedUp = Launch.Play(ToSlots + ToGame + Ok + "down 960 540\nwait 3.5\nkey Escape\n" + ToSlots + Tap(1344, 324) + Tap(246, 594) + ToGame + Ok + "down 960 540\nwait 0.1\n", 2500, 0, 5);
+		Assert.Contains("label \"00:00:", Launch.Last(usedUp));
 	}
 
 	[Fact]
