@@ -74,8 +74,6 @@ public class Menu : MonoBehaviour
 	
 	string[] LINES = new string[16];
 	
-	static System.Action<bool> ca;
-	
 	void Start ()
 	{
 		Init();
