@@ -7,7 +7,7 @@ public class GameManager : MonoBehaviour {
 		Touching,
 		Ending
 	}
-	public static GameManager.State STATE;
+	public static State STATE;
 	public GameObject BALL;
 	public GameObject PL_BALL;
 
