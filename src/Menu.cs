@@ -318,10 +318,10 @@ public class Menu : MonoBehaviour
 		}
 	}	
 
-		/// <summary>
-		/// Fills the shop list with bonus numbers 1 to 5, in price order.
-		/// </summary>
-		void CheckBonuses ()
+	/// <summary>
+	/// Fills the shop list with bonus numbers 1 to 5, in price order.
+	/// </summary>
+	void CheckBonuses ()
 	{
 		freeBonuses[0] = 1;
 		freeBonuses[1] = 2;
